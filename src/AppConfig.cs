@@ -10,7 +10,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE
     /// </summary>
     public class AppConfig
     {
-        private const string ConfigExtension = ".config";
+        private const string ConfigExtension = ".settings.xml";
 
         private AppConfig()
         {
@@ -57,9 +57,9 @@ namespace Brimeto.Ssi.Samples.SampleAppCE
 
         private static string GetConfigFilePath()
         {
-            // The config path is the assembly path plus ".config". For example, \Program
-            // Files\App\App.exe gives \Program Files\App\App.exe.config.
-            string assemblyCodeBase = Assembly.GetExecutingAssembly().GetName().CodeBase;
+            // The config path is the assembly path plus ".settings.xml". For example, \Program
+            // Files\App\App.exe gives \Program Files\App\App.exe.settings.xml.
+            string assemblyCodeBase = Assembly.GetExecutingAssembly().Location;
             string assemblyFileName = Path.GetFileName(assemblyCodeBase);
             string assemblyDirectory = Path.GetDirectoryName(assemblyCodeBase);
 

@@ -509,23 +509,4 @@ namespace Brimeto.Ssi.Samples.SampleAppCE
 
 		#endregion
 	}
-
-	public static class ControlExtensions
-	{
-		/// <summary>
-		/// Runs the action directly on the UI thread. From any other thread, Invoke blocks the
-		/// caller until the UI thread has run it.
-		/// </summary>
-		public static void SafeInvoke(this Control control, Action action)
-		{
-			if (control.InvokeRequired)
-			{
-				control.Invoke(new MethodInvoker(action));
-			}
-			else
-			{
-				action();
-			}
-		}
-	}
 }

@@ -30,6 +30,9 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             this.Menu = mainMenu;
 
             SatellitePlotPanel = new Panel { Dock = DockStyle.Fill };
+            // The panel covers the form and paints its own background after the form's OnPaint,
+            // so the plot is drawn again whenever the panel paints.
+            SatellitePlotPanel.Paint += (sender, e) => UpdateSatellitePainting();
 
             this.Controls.Add(SatellitePlotPanel);
         }

@@ -121,8 +121,8 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
                 double lat = double.Parse(this.txtLat.Text);
                 double lon = double.Parse(this.txtLong.Text);
                 double alt = double.Parse(this.txtAltitude.Text);
-                // The constructor takes longitude first, then latitude, then height.
-                coordinates = new Coordinates(lon, lat, alt);
+                // The constructor takes latitude first, then longitude, then height.
+                coordinates = new Coordinates(lat, lon, alt);
             }
             catch(Exception)
             {
