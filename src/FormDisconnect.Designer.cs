@@ -54,14 +54,14 @@ namespace Brimeto.Ssi.Samples.SampleAppCE
             this.buttonCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.buttonCancel.Location = new System.Drawing.Point(8, 10);
             this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(85, 20);
+            this.buttonCancel.Size = new System.Drawing.Size(85, 23);
             this.buttonCancel.TabIndex = 3;
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.Click += new System.EventHandler(this.ButtonCancelOnClick);
             this.buttonDisconnect.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.buttonDisconnect.Location = new System.Drawing.Point(137, 10);
             this.buttonDisconnect.Name = "buttonDisconnect";
-            this.buttonDisconnect.Size = new System.Drawing.Size(85, 20);
+            this.buttonDisconnect.Size = new System.Drawing.Size(85, 23);
             this.buttonDisconnect.TabIndex = 0;
             this.buttonDisconnect.Text = "Disconnect";
             this.buttonDisconnect.Click += new System.EventHandler(this.ButtonDisconnectOnClick);

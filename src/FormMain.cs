@@ -445,7 +445,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE
 			// 
 			this.buttonConnect.Location = new System.Drawing.Point(3, 3);
 			this.buttonConnect.Name = "buttonConnect";
-			this.buttonConnect.Size = new System.Drawing.Size(85, 20);
+			this.buttonConnect.Size = new System.Drawing.Size(85, 23);
 			this.buttonConnect.TabIndex = 0;
 			this.buttonConnect.Text = "Connect";
 			this.buttonConnect.Click += new System.EventHandler(this.ButtonConnectOnClick);

@@ -196,7 +196,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
       // 
       this.buttonGet.Location = new System.Drawing.Point(12, 30);
       this.buttonGet.Name = "buttonGet";
-      this.buttonGet.Size = new System.Drawing.Size(64, 20);
+      this.buttonGet.Size = new System.Drawing.Size(64, 23);
       this.buttonGet.TabIndex = 2;
       this.buttonGet.Text = "Get";
       this.buttonGet.Click += new System.EventHandler(this.ButtonGetOnClick);
@@ -241,7 +241,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
       // 
       this.buttonSet.Location = new System.Drawing.Point(80, 30);
       this.buttonSet.Name = "buttonSet";
-      this.buttonSet.Size = new System.Drawing.Size(64, 20);
+      this.buttonSet.Size = new System.Drawing.Size(64, 23);
       this.buttonSet.TabIndex = 5;
       this.buttonSet.Text = "Set";
       this.buttonSet.Visible = false;

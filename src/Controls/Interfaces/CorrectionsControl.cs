@@ -138,7 +138,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             // 
             this.buttonGet.Location = new System.Drawing.Point(3, 4);
             this.buttonGet.Name = "buttonGet";
-            this.buttonGet.Size = new System.Drawing.Size(110, 20);
+            this.buttonGet.Size = new System.Drawing.Size(110, 23);
             this.buttonGet.TabIndex = 1;
             this.buttonGet.Text = "Get Corrections";
             this.buttonGet.Click += new System.EventHandler(ButtonGetOnClick);

@@ -89,7 +89,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             // 
             this._buttonChangeFace.Location = new System.Drawing.Point(123, 32);
             this._buttonChangeFace.Name = "_buttonChangeFace";
-            this._buttonChangeFace.Size = new System.Drawing.Size(100, 20);
+            this._buttonChangeFace.Size = new System.Drawing.Size(100, 23);
             this._buttonChangeFace.TabIndex = 1;
             this._buttonChangeFace.Text = "Change";
             this._buttonChangeFace.Click += new System.EventHandler(OnChangeFace);
@@ -112,7 +112,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             // 
             this._buttonGetFace.Location = new System.Drawing.Point(4, 32);
             this._buttonGetFace.Name = "_buttonGetFace";
-            this._buttonGetFace.Size = new System.Drawing.Size(108, 20);
+            this._buttonGetFace.Size = new System.Drawing.Size(108, 23);
             this._buttonGetFace.TabIndex = 4;
             this._buttonGetFace.Text = "Get";
             this._buttonGetFace.Click += new System.EventHandler(OnGetFace);

@@ -410,7 +410,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
       // 
       _buttonMeasure.Location = new Point(201, 2);
       _buttonMeasure.Name = "_buttonMeasure";
-      _buttonMeasure.Size = new Size(72, 20);
+      _buttonMeasure.Size = new Size(72, 23);
       _buttonMeasure.TabIndex = 0;
       _buttonMeasure.Text = "Measure";
       _buttonMeasure.Click += ButtonMeasureOnClick;

@@ -187,7 +187,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             // 
             this.button4.Location = new Point(7, 14);
             this.button4.Name = "button4";
-            this.button4.Size = new Size(72, 20);
+            this.button4.Size = new Size(72, 23);
             this.button4.TabIndex = 0;
             this.button4.Text = "button3";
             // 
@@ -273,7 +273,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             // 
             this.btnComplete.Location = new Point(89, 92);
             this.btnComplete.Name = "btnComplete";
-            this.btnComplete.Size = new Size(73, 20);
+            this.btnComplete.Size = new Size(73, 23);
             this.btnComplete.TabIndex = 11;
             this.btnComplete.Text = "Complete";
             this.btnComplete.Click += new EventHandler(this.btnComplete_Click);
@@ -282,7 +282,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             // 
             this.btnInitialize.Location = new Point(3, 92);
             this.btnInitialize.Name = "btnInitialize";
-            this.btnInitialize.Size = new Size(73, 20);
+            this.btnInitialize.Size = new Size(73, 23);
             this.btnInitialize.TabIndex = 10;
             this.btnInitialize.Text = "Initialize";
             this.btnInitialize.Click += new EventHandler(this.btnInitialize_Click);
@@ -305,7 +305,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             // 
             this.btnCurrent.Location = new Point(175, 30);
             this.btnCurrent.Name = "btnCurrent";
-            this.btnCurrent.Size = new Size(73, 20);
+            this.btnCurrent.Size = new Size(73, 23);
             this.btnCurrent.TabIndex = 6;
             this.btnCurrent.Text = "<-Current";
             this.btnCurrent.Click += new EventHandler(this.btnCurrent_Click);

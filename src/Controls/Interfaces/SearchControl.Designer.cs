@@ -55,7 +55,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
       // 
       this.buttonSearch.Location = new System.Drawing.Point(19, 17);
       this.buttonSearch.Name = "buttonSearch";
-      this.buttonSearch.Size = new System.Drawing.Size(72, 20);
+      this.buttonSearch.Size = new System.Drawing.Size(72, 23);
       this.buttonSearch.TabIndex = 2;
       this.buttonSearch.Text = "Search";
       this.buttonSearch.Click += new System.EventHandler(this.ButtonSearchOnClick);

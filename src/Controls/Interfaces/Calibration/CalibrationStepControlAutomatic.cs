@@ -81,7 +81,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
       // 
       this.buttonOK.Location = new System.Drawing.Point(3, 35);
       this.buttonOK.Name = "buttonOK";
-      this.buttonOK.Size = new System.Drawing.Size(72, 20);
+      this.buttonOK.Size = new System.Drawing.Size(72, 23);
       this.buttonOK.TabIndex = 4;
       this.buttonOK.Text = "Confirm";
       this.buttonOK.Click += new System.EventHandler(this.ButtonOkOnClick);
@@ -90,7 +90,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
       // 
       this.buttonCancel.Location = new System.Drawing.Point(81, 35);
       this.buttonCancel.Name = "buttonCancel";
-      this.buttonCancel.Size = new System.Drawing.Size(72, 20);
+      this.buttonCancel.Size = new System.Drawing.Size(72, 23);
       this.buttonCancel.TabIndex = 5;
       this.buttonCancel.Text = "Cancel";
       this.buttonCancel.Click += new System.EventHandler(this.ButtonCancelOnClick);

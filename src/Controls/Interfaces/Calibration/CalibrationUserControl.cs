@@ -216,7 +216,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
             // 
             this.buttonRunCalibration.Location = new System.Drawing.Point(3, 3);
             this.buttonRunCalibration.Name = "buttonRunCalibration";
-            this.buttonRunCalibration.Size = new System.Drawing.Size(105, 20);
+            this.buttonRunCalibration.Size = new System.Drawing.Size(105, 23);
             this.buttonRunCalibration.TabIndex = 0;
             this.buttonRunCalibration.Text = "Run Calibration";
             this.buttonRunCalibration.Click += new System.EventHandler(this.buttonRunCalibrationOnClick);

@@ -192,7 +192,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
             // 
             this.btnLoadTmplt.Location = new System.Drawing.Point(3, 36);
             this.btnLoadTmplt.Name = "btnLoadTmplt";
-            this.btnLoadTmplt.Size = new System.Drawing.Size(105, 20);
+            this.btnLoadTmplt.Size = new System.Drawing.Size(105, 23);
             this.btnLoadTmplt.TabIndex = 21;
             this.btnLoadTmplt.Text = "Load Template";
             this.btnLoadTmplt.Click += new EventHandler(btnLoadTmplt_Click);

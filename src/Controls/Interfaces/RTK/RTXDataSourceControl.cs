@@ -267,7 +267,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
             // 
             this.btnGetTectonicPlates.Location = new System.Drawing.Point(3 + 81, 61);
             this.btnGetTectonicPlates.Name = "btnGetTectonicPlates";
-            this.btnGetTectonicPlates.Size = new System.Drawing.Size(153, 20);
+            this.btnGetTectonicPlates.Size = new System.Drawing.Size(153, 23);
             this.btnGetTectonicPlates.TabIndex = 47;
             this.btnGetTectonicPlates.Text = "Get Tectonic Plates";
             this.btnGetTectonicPlates.Click += new EventHandler(btnGetTectonicPlates_Click);
