@@ -37,7 +37,7 @@ namespace SampleAppCE.Tests
                     Simulator.WaitUntil(() => latitude.Text != string.Empty);
                     Simulator.Click(page, "btnGetTectonicPlates");
                     var plates = Simulator.Find<ListView>(page, "listViewTectonicPlates");
-                    Simulator.WaitUntil(() => plates.Items.Count > 0);
+                    Simulator.WaitUntil(() => plates.Items.Count >= 2);
                     Assert.Equal("Eurasian", plates.Items[0].Text);
                     Assert.Equal("True", plates.Items[0].SubItems[1].Text);
                     Assert.Equal("African", plates.Items[1].Text);

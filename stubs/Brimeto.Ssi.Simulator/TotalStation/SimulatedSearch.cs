@@ -44,6 +44,8 @@ namespace Brimeto.Ssi.Simulator
                 {
                     if (cancel.WaitOne(1500))
                     {
+                        // The instrument takes a moment to brake before the search ends.
+                        Thread.Sleep(300);
                         throw new OperationCanceledException("The search was cancelled.");
                     }
                     double ha = _instrument.HorizontalAngle, va = _instrument.VerticalAngle;
