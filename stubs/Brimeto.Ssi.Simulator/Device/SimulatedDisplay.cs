@@ -109,8 +109,8 @@ namespace Brimeto.Ssi.Simulator
                     {
                         _window = new DisplayWindow(this);
                         opened.Set();
-                        // Pumped here rather than by Application.Run: Mono would disable a window that
-                        // has a context behind a modal dialog of the program for good (see DisplayWindow).
+                        // Pumped by hand, not by Application.Run: under Mono a form run with a context
+                        // can't enable itself again (see DisplayWindow).
                         _window.Show();
                         while (!_window.IsDisposed)
                         {
