@@ -198,9 +198,10 @@ namespace Brimeto.Ssi.Simulator
                 }
                 CreateHandle();
                 // Under Mono a modal dialog of the program disables every open form, even this one on
-                // its own thread; the instrument's buttons stay usable, so the window enables itself
-                // again.
-                _enable.Tick += (s, e) => OnEnabledChanged(e);
+                // its own thread, and a form opened during one takes no input until its Enabled is
+                // applied to its X window again. So that the instrument's buttons stay usable, every
+                // 300 ms the window sets Enabled and applies it (OnEnabledChanged) to its X window.
+                _enable.Tick += (s, e) => { Enabled = true; OnEnabledChanged(e); };
             }
 
             public void ShowScreen(Image screen, Color background)
