@@ -2,6 +2,7 @@
 namespace Brimeto.Ssi.Simulator
 {
     using System;
+    using Brimeto.Ssi.Interfaces.TotalStation.Targets;
 
     /// <summary>
     /// The instrument's identity, angles and position. Angles are radians; each interface that
@@ -34,6 +35,14 @@ namespace Brimeto.Ssi.Simulator
         public double Longitude { get; } = 8.5417 * Math.PI / 180;
 
         public double Height { get; } = 408.0;
+
+        /// <summary>The target it measures to, as SimulatedTargets sets it; its constant is added to each distance.</summary>
+        public ITarget Target { get; set; }
+
+        /// <summary>The optical collimation error, horizontal and vertical, in radians; a completed Collimation Error calibration replaces it.</summary>
+        public double CollimationHorizontal { get; set; } = 0.0021 * Math.PI / 180;
+
+        public double CollimationVertical { get; set; } = 0.0035 * Math.PI / 180;
 
         /// <summary>Whether the tilt compensator corrects the angles; on when the instrument starts.</summary>
         public bool CompensatorOn { get; set; } = true;

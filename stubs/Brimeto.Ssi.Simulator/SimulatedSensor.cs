@@ -117,7 +117,10 @@ namespace Brimeto.Ssi.Simulator
             {
                 SetState(ConnectionState.Disconnecting, true);
                 Thread.Sleep(200);
-                DisposeInterfaces();
+                if (mode == DisconnectModes[1])
+                {
+                    DisposeInterfaces();
+                }
                 SetState(ConnectionState.Disconnected, true);
             }, callback);
         }
@@ -165,7 +168,8 @@ namespace Brimeto.Ssi.Simulator
 
         /// <summary>
         /// Creates every class of this assembly that implements an SSI interface, once, with the
-        /// instrument, and hands it out for each SSI interface it implements.
+        /// instrument, and hands it out for each SSI interface it implements. The classes of an
+        /// instrument kept on at the last disconnect stay, with their state.
         /// </summary>
         private void CreateInterfaces()
         {
@@ -173,6 +177,10 @@ namespace Brimeto.Ssi.Simulator
                 .Where(t => t.IsClass && !t.IsAbstract && typeof(ISsiInterface).IsAssignableFrom(t));
             lock (_interfaces)
             {
+                if (_interfaces.Count > 0)
+                {
+                    return;
+                }
                 foreach (var type in types)
                 {
                     object instance = Activator.CreateInstance(type, _instrument);

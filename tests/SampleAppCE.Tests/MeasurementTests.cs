@@ -42,7 +42,7 @@ namespace SampleAppCE.Tests
                 Assert.Equal("Stop", Simulator.Find<Button>(page, "_buttonMeasure").Text);
                 var rows = Simulator.Find<ListView>(page, "_listViewObservations").Items;
                 Simulator.WaitUntil(() => rows.Count == 3);
-                Assert.Equal(new[] { "0.0000°", "90.0000°", "30.000 m" }, Row(rows[2]));
+                Assert.Equal(new[] { "0.0000°", "90.0000°", "29.970 m" }, Row(rows[2]));
                 Simulator.WaitUntil(() => Simulator.Find<Button>(page, "_buttonMeasure").Text == "Measure");
             }
         }
@@ -63,7 +63,7 @@ namespace SampleAppCE.Tests
                 Assert.Equal("Measurement invalid", CloseMessageBox("desired standard deviation was not reached"));
                 var rows = Simulator.Find<ListView>(page, "_listViewObservations").Items;
                 Simulator.WaitUntil(() => rows.Count == 1);
-                Assert.Equal("30.000 m", Row(rows[0])[2]);
+                Assert.Equal("29.970 m", Row(rows[0])[2]);
             }
         }
 

@@ -239,6 +239,11 @@ namespace Brimeto.Ssi.Simulator
                 throw new InvalidOperationException(beyond.Key + " " + Units.Angles.Format(beyond.Value) + " is beyond the limit of " + Units.Angles.Format(WarningLimit) + ".");
             }
             WaitForConfirm(step);
+            if (Type == CalibrationTypeTotalStation.CollimationError)
+            {
+                _instrument.CollimationHorizontal = values[_resultNames[1]];
+                _instrument.CollimationVertical = values[_resultNames[0]];
+            }
         }
 
         private void WaitForConfirm(Step step)

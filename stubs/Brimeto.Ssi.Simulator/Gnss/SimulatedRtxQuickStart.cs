@@ -8,6 +8,8 @@ namespace Brimeto.Ssi.Simulator.Gnss
 
     public class SimulatedRtxQuickStart : ISsiRtxQuickStartBeta
     {
+        private Coordinates _reference;
+
         public SimulatedRtxQuickStart(SimulatedInstrument instrument)
         {
         }
@@ -24,6 +26,11 @@ namespace Brimeto.Ssi.Simulator.Gnss
                 {
                     throw new ArgumentException("The latitude lies outside ±90°.");
                 }
+                if (Math.Abs(coordinates.Longitude) > Math.PI)
+                {
+                    throw new ArgumentException("The longitude lies outside ±180°.");
+                }
+                _reference = coordinates;
                 SetState(RtxInitializationState.ReferencePositionSet);
             }, callback);
         }
@@ -32,7 +39,14 @@ namespace Brimeto.Ssi.Simulator.Gnss
 
         public IAsyncResult BeginCompleteInitialization(AsyncCallback callback)
         {
-            return AsyncOperation.Run(() => SetState(RtxInitializationState.Initialized), callback);
+            return AsyncOperation.Run(() =>
+            {
+                if (_reference == null)
+                {
+                    throw new InvalidOperationException("No reference position is set.");
+                }
+                SetState(RtxInitializationState.Initialized);
+            }, callback);
         }
 
         public void EndCompleteInitialization(IAsyncResult asyncResult) => AsyncOperation.End(asyncResult);

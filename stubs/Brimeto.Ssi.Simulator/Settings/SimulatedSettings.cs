@@ -77,7 +77,7 @@ namespace Brimeto.Ssi.Simulator
         {
             if (typeof(T) == typeof(IOpticalCollimationError))
             {
-                return new Collimation { HorizontalAngle = 0.0021 * Degree, VerticalAngle = 0.0035 * Degree } as T;
+                return new Collimation { HorizontalAngle = _instrument.CollimationHorizontal, VerticalAngle = _instrument.CollimationVertical } as T;
             }
             if (typeof(T) == typeof(ITrackerCollimationError))
             {

@@ -69,7 +69,7 @@ namespace Brimeto.Ssi.Simulator
                 lock (_instrument.Sync)
                 {
                     double va = _instrument.VerticalAngle;
-                    container.Observations.Add(new Observation(_instrument.HorizontalAngle, va, WallDistance / Math.Max(Math.Abs(Math.Sin(va)), 0.01)));
+                    container.Observations.Add(new Observation(_instrument.HorizontalAngle, va, WallDistance / Math.Max(Math.Abs(Math.Sin(va)), 0.01) + _instrument.Target.PrismConstant));
                 }
             }
             double reached = (fast ? 0.005 : 0.002) / Math.Sqrt(count);

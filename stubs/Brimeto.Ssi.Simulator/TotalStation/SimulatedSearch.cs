@@ -18,6 +18,7 @@ namespace Brimeto.Ssi.Simulator
 
         private readonly SimulatedInstrument _instrument;
         private ManualResetEvent _cancel = new ManualResetEvent(false);
+        private ManualResetEvent _ended = new ManualResetEvent(true);
 
         public SimulatedSearch(SimulatedInstrument instrument)
         {
@@ -37,6 +38,7 @@ namespace Brimeto.Ssi.Simulator
         {
             var window = (Window)parameter;
             var cancel = _cancel = new ManualResetEvent(false);
+            var ended = _ended = new ManualResetEvent(false);
             return AsyncOperation.Run(() =>
             {
                 SetState(SearchState.Searching);
@@ -63,13 +65,19 @@ namespace Brimeto.Ssi.Simulator
                 finally
                 {
                     SetState(SearchState.Idle);
+                    ended.Set();
                 }
             }, callback);
         }
 
         public void EndSearch(IAsyncResult asyncResult) => AsyncOperation.End(asyncResult);
 
-        public IAsyncResult BeginCancelSearch(AsyncCallback callback) => AsyncOperation.Run(() => _cancel.Set(), callback);
+        /// <summary>Ends when the cancelled search has ended.</summary>
+        public IAsyncResult BeginCancelSearch(AsyncCallback callback) => AsyncOperation.Run(() =>
+        {
+            _cancel.Set();
+            _ended.WaitOne();
+        }, callback);
 
         public void EndCancelSearch(IAsyncResult asyncResult) => AsyncOperation.End(asyncResult);
 

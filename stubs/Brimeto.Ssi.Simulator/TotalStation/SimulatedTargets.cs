@@ -9,18 +9,18 @@ namespace Brimeto.Ssi.Simulator
     public class SimulatedTargets : ISsiTargets
     {
         private readonly SimulatedInstrument _instrument;
-        private ITarget _target = new Target(TargetType.Prism);
 
         public SimulatedTargets(SimulatedInstrument instrument)
         {
             _instrument = instrument;
+            _instrument.Target = new Target(TargetType.Prism);
         }
 
         public event EventHandler<TargetChangedEventArgs> TargetChanged;
 
         public ITarget GetTarget()
         {
-            lock (_instrument.Sync) return _target;
+            lock (_instrument.Sync) return _instrument.Target;
         }
 
         public IList<TargetType> ListSupportedTargetTypes() => (TargetType[])Enum.GetValues(typeof(TargetType));
@@ -29,7 +29,7 @@ namespace Brimeto.Ssi.Simulator
         public void SetTarget(TargetType targetType)
         {
             var target = new Target(targetType);
-            lock (_instrument.Sync) _target = target;
+            lock (_instrument.Sync) _instrument.Target = target;
             ThreadPool.QueueUserWorkItem(_ => TargetChanged?.Invoke(this, new TargetChangedEventArgs(target)));
         }
 
