@@ -9,9 +9,9 @@ namespace Brimeto.Ssi.Simulator
     using Brimeto.Ssi.Sensors;
 
     /// <summary>
-    /// The instrument stands in the middle of a site walled at 30 m horizontal distance. One
-    /// observation takes 0.5 s (0.2 s fast); the distance meter reaches 2 mm (5 mm fast), and
-    /// averaging n observations divides that by √n.
+    /// The instrument stands in the middle of a site walled at 30 m horizontal distance; each
+    /// distance adds the constant of the target set. One observation takes 0.5 s (0.2 s fast);
+    /// the distance meter reaches 2 mm (5 mm fast), and averaging n observations divides that by √n.
     /// </summary>
     public class SimulatedMeasurement : ISsiMeasurement
     {
