@@ -244,7 +244,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE
 							}
 							else
 							{
-								SetState(State.Connected);
+								SetState(_state);
 							}
 						}
 						break;

@@ -1,10 +1,12 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Brimeto.Ssi.Interfaces.Calibration;
 using Brimeto.Ssi.Interfaces.Servo;
 using Brimeto.Ssi.Interfaces.TotalStation;
 using Brimeto.Ssi.Interfaces.TotalStation.Calibration;
 using Brimeto.Ssi.Samples.SampleAppCE;
+using Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces;
 using Xunit;
 
 namespace SampleAppCE.Tests
@@ -35,6 +37,7 @@ namespace SampleAppCE.Tests
                 var steps = Steps(page);
                 Assert.Equal(new[] { "Manual", "Automatic", "Automatic", "Manual", "Automatic", "Automatic", "Result" },
                     steps.Select(s => s.GetType().Name.Replace("CalibrationStepControl", "")));
+                Assert.True(Simulator.Find<Button>(page, "buttonRunCalibration").Enabled);
 
                 Simulator.Find<CheckBox>(page, "cbIgnoreWarning").Checked = true;
                 Simulator.Click(page, "buttonRunCalibration");
@@ -60,6 +63,28 @@ namespace SampleAppCE.Tests
                 Simulator.WaitUntil(() => Status(page).StartsWith("Collimation Error calibration ok"));
                 Assert.Equal("Completed", Text(steps[6], "textBoxState").Text);
                 Assert.True(types.Enabled);
+            }
+        }
+
+        /// <summary>An instrument that offers none of the calibrations the page knows.</summary>
+        private class NoCalibrations : ISsiCalibration
+        {
+            public event EventHandler<CalibrationTypeEventArgs> ActiveCalibrationTypeChanged { add { } remove { } }
+
+            public CalibrationType ActiveCalibrationType => CalibrationType.None;
+
+            public bool HasCalibration(CalibrationType type) => false;
+
+            public CalibrationContainer GetCalibration(CalibrationType type) => null;
+        }
+
+        [Fact]
+        public void NoCalibrationOfferedLeavesNothingToRun()
+        {
+            using (var page = new CalibrationControl(new NoCalibrations()))
+            {
+                Assert.Empty(Simulator.Find<ComboBox>(page, "comboBoxCalibrationTypes").Items);
+                Assert.False(Simulator.Find<Button>(page, "buttonRunCalibration").Enabled);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Brimeto.Ssi.Connection;
 using Brimeto.Ssi.Samples.SampleAppCE;
@@ -93,6 +94,24 @@ namespace SampleAppCE.Tests
                     Simulator.WaitUntil(() => Status(form) == "Not connected");
                     Assert.Empty(pages.Items);
                 }
+            }
+        }
+
+        [Fact]
+        public void CancelledDisconnectKeepsTheLinkDown()
+        {
+            using (var form = AppTests.StartFormMain())
+            {
+                Connect(form, ConnectionType.Usb);
+                Simulator.WaitUntil(() => Status(form) == "Connected: " + SimulatedInstrument.Name);
+                // The sensor reports that the link to the instrument is down.
+                typeof(FormMain).GetMethod("SensorOnConnectionStateChanged", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { AppTests.SensorOf(form), new ConnectionStateChangedEventArgs(ConnectionState.LinkDown) });
+                Assert.Equal("Link down", Status(form));
+
+                Answer<FormDisconnect>(dialog => Simulator.Click(dialog, "buttonCancel"));
+                Simulator.Click(form, "buttonConnect");
+                Assert.Equal("Link down", Status(form));
             }
         }
 

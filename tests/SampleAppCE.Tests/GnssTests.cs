@@ -112,6 +112,19 @@ namespace SampleAppCE.Tests
                 Assert.Contains("ok", WaitForStatus(page));
                 Assert.Equal(42, id.Value);
                 Assert.Equal("EXT-7", serialNumber.Text);
+
+                // A Get of the internal antenna hides Set, which would send the internal one's values as the external's.
+                using (var form = new Form())
+                {
+                    form.Controls.Add(page);
+                    form.Show();
+                    var set = Simulator.Find<Button>(page, "buttonSet");
+                    Assert.True(set.Visible);
+                    Simulator.Find<ComboBox>(page, "comboBoxAntennaTypes").SelectedItem = AntennaType.Internal;
+                    Simulator.Click(page, "buttonGet");
+                    Assert.Contains("ok", WaitForStatus(page));
+                    Assert.False(set.Visible);
+                }
             }
         }
 

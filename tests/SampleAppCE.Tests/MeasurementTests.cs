@@ -3,7 +3,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Brimeto.Ssi.Interfaces.TotalStation;
+using Brimeto.Ssi.Interfaces.TotalStation.Search;
+using Brimeto.Ssi.Interfaces.TotalStation.Targets;
 using Brimeto.Ssi.Samples.SampleAppCE;
+using Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces;
 using Xunit;
 
 namespace SampleAppCE.Tests
@@ -91,6 +94,63 @@ namespace SampleAppCE.Tests
                 Simulator.Click(page, "buttonSearch");
                 Simulator.WaitUntil(() => state.Text == "Idle" && button.Text == "Search");
                 Simulator.WaitUntil(() => Status(page).StartsWith("Start Search failed") || Status(page).StartsWith("Cancel Search ok"));
+            }
+        }
+
+        /// <summary>
+        /// A search that runs until it is cancelled; the cancel ends the search, and then itself, before
+        /// BeginCancelSearch returns, as an instrument may call back at once.
+        /// </summary>
+        private class SearchCancelledAtOnce : ISsiSearch
+        {
+            private readonly ISsiSearch _search;
+            private AsyncCallback _searchCompleted;
+
+            public SearchCancelledAtOnce(ISsiSearch search)
+            {
+                _search = search;
+            }
+
+            public event EventHandler<SearchStateChangedEventArgs> SearchStateChanged { add { } remove { } }
+
+            public SearchState SearchState => SearchState.Idle;
+
+            public bool IsSupported(SearchParameterType parameterType) => true;
+
+            public ISearchParameter CreateParameter(SearchParameterType parameterType) => _search.CreateParameter(parameterType);
+
+            public IAsyncResult BeginSearch(ISearchParameter parameter, AsyncCallback callback)
+            {
+                _searchCompleted = callback;
+                return null;
+            }
+
+            public void EndSearch(IAsyncResult asyncResult) => throw new OperationCanceledException();
+
+            public IAsyncResult BeginCancelSearch(AsyncCallback callback)
+            {
+                _searchCompleted(null);
+                callback(null);
+                return null;
+            }
+
+            public void EndCancelSearch(IAsyncResult asyncResult)
+            {
+            }
+        }
+
+        [Fact]
+        public void Search_CancelThatEndsAtOnceLeavesTheButtonReady()
+        {
+            using (var sensor = Simulator.ConnectedSensor())
+            using (var page = new SearchControl(new SearchCancelledAtOnce(sensor.GetInterface<ISsiSearch>()), sensor.GetInterface<ISsiTargets>()))
+            {
+                var button = Simulator.Find<Button>(page, "buttonSearch");
+                Simulator.Click(page, "buttonSearch");
+                Assert.Equal("Stop", button.Text);
+                Simulator.Click(page, "buttonSearch");
+                Assert.Equal("Search", button.Text);
+                Assert.True(button.Enabled);
             }
         }
 

@@ -36,6 +36,8 @@ namespace SampleAppCE.Tests
                     var latitude = Simulator.Find<TextBox>(page, "txtLat");
                     Simulator.WaitUntil(() => latitude.Text != string.Empty);
                     Simulator.Click(page, "btnGetTectonicPlates");
+                    // A second lookup while the plate box still tells that the first one runs.
+                    Simulator.Click(page, "btnGetTectonicPlates");
                     var plates = Simulator.Find<ListView>(page, "listViewTectonicPlates");
                     Simulator.WaitUntil(() => plates.Items.Count >= 2);
                     Assert.Equal("Eurasian", plates.Items[0].Text);

@@ -59,7 +59,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 		
 		private void ButtonGetOnClick(object sender, EventArgs e)
 		{
-			string command = "Getting " + comboBoxAntennaTypes.SelectedText;
+			string command = "Getting " + comboBoxAntennaTypes.SelectedItem;
 		  SetStatusBegin(command);
 
 			try
@@ -80,7 +80,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 			// SafeInvoke.
 			this.SafeInvoke(() =>
 			{
-				string command = "Getting " + comboBoxAntennaTypes.SelectedText;
+				string command = "Getting " + comboBoxAntennaTypes.SelectedItem;
 				try
 				{
 					IAntenna antenna = _interface.EndGetAntenna(ar);
@@ -97,6 +97,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 							textBoxSN.Enabled = false;
 							textBoxSN.Text = antennaInternal.SerialNumber;
 
+							buttonSet.Visible = false;
 							break;
 						case AntennaType.External:
 							// controls currently enabled/disabled for the external antenna
@@ -144,7 +145,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 
 		private void ButtonSetAntennaOnClick(object sender, EventArgs e)
 		{
-			string command = "Setting " + comboBoxAntennaTypes.SelectedText;
+			string command = "Setting " + comboBoxAntennaTypes.SelectedItem;
 			SetStatusBegin(command);
 			try
 			{
@@ -165,7 +166,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 		{
 			this.SafeInvoke(() =>
 			{
-				string command = "Setting " + comboBoxAntennaTypes.SelectedText;
+				string command = "Setting " + comboBoxAntennaTypes.SelectedItem;
 				try
 				{
 					_interface.EndSetAntenna(ar);

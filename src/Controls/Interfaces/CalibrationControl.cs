@@ -93,6 +93,10 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
       {
         components.Dispose();
       }
+      if (disposing)
+      {
+        _interface.ActiveCalibrationTypeChanged -= InterfaceOnActiveCalibrationTypeChanged;
+      }
       base.Dispose(disposing);
     }
 

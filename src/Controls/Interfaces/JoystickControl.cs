@@ -246,6 +246,8 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             {
                 // Detaches so the joystick no longer calls into this disposed control.
                 _joystick.TurningStateChanged-= OnTurningStateChanged;
+                // The picture box does not dispose the bitmap it was given.
+                pictureBox1.Image.Dispose();
                 if (components != null)
                 {
                     components.Dispose();

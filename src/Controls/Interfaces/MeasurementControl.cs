@@ -103,6 +103,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
     private void OnTargetChanged(object sender, TargetChangedEventArgs e)
     {
       _targetControlCurrent.SetTarget(e.Target, true);
+      textBoxTarget.Text = e.Target.TargetType.ToString();
     }
 
 
@@ -303,14 +304,15 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
         // This must be assigned before the combo box changes, because the selection changes below
         // raise ComboBoxModeOnSelectedIndexChanged, which writes into it.
         _modeParameter = (IMeasurementParameterMode)_measurement.CreateMeasurementParameter(MeasurementParameterType.Mode);
+        var defaultMode = _modeParameter.Mode;
         comboBoxMode.Items.Clear();
         foreach (var measurementMode in _modeParameter.ListSupportedMeasurementModes())
         {
           comboBoxMode.Items.Add(measurementMode);
         }
-        // The first entry is selected before the parameter's current mode is applied.
+        // The first entry is selected before the parameter's default mode, read above, is applied.
         comboBoxMode.SelectedIndex = 0;
-        comboBoxMode.SelectedItem = _modeParameter.Mode;
+        comboBoxMode.SelectedItem = defaultMode;
       }
       else
       {

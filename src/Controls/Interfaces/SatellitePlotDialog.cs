@@ -54,8 +54,8 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
                 return;
             }
             Panel p = SatellitePlotPanel;
-            System.Drawing.Pen penBlack = new Pen(System.Drawing.Color.Black);
-            System.Drawing.Brush backBrush = new System.Drawing.SolidBrush(p.BackColor);
+            using (System.Drawing.Pen penBlack = new Pen(System.Drawing.Color.Black))
+            using (System.Drawing.Brush backBrush = new System.Drawing.SolidBrush(p.BackColor))
             {
                 // The dial is a square on the shorter side, so it always fits the panel.
                 int dim = new int[] { p.Height, p.Width }.Min() - 1;
@@ -65,8 +65,8 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 
                 //Draw background
                 g.FillRectangle(backBrush, new Rectangle(p.Location.X, p.Location.Y, p.Size.Width, p.Height));
-                g.FillRectangle(new SolidBrush(Color.White), 0, 0, dim, dim);
-                g.FillEllipse(new SolidBrush(Color.LightGray), 0, 0, dim, dim);
+                g.FillRectangle(Brushes.White, 0, 0, dim, dim);
+                g.FillEllipse(Brushes.LightGray, 0, 0, dim, dim);
                 for (int elevation = 0; elevation <= 90; elevation += 10)
                 {
                     // Ring offset from the edge is (1 - cos(elevation°)) * dim / 2, so ring radius
@@ -89,9 +89,10 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
                         int x = o.X + (int)(Math.Sin(s.Azimuth) * Math.Cos(s.Elevation) * (double)dim / 2.0);
                         g.DrawLine(penBlack, x - 2, y, x + 2, y);
                         g.DrawLine(penBlack, x, y - 2, x, y + 2);
-                        g.DrawString(s.SatelliteTypeChar.ToString(CultureInfo.CurrentCulture) + s.Number.ToString(CultureInfo.CurrentCulture), this.Font, new SolidBrush(Color.Black), x + 1, y + 1);
+                        g.DrawString(s.SatelliteTypeChar.ToString(CultureInfo.CurrentCulture) + s.Number.ToString(CultureInfo.CurrentCulture), this.Font, Brushes.Black, x + 1, y + 1);
                     }
                 }
+                g.Dispose();
             }
         }
         public IEnumerable<ISatellite>

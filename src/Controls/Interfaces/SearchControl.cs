@@ -74,6 +74,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
     private void OnTargetChanged(object sender, TargetChangedEventArgs e)
     {
       targetControlCurrent.SetTarget(e.Target, true);
+      textBoxTarget.Text = e.Target.TargetType.ToString();
     }
 
     private void ButtonSearchOnClick(object sender, EventArgs e)
@@ -88,8 +89,8 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 
         case State.Searching:
           SetStatusBegin(cancleSearchString);
-          _search.BeginCancelSearch(OnCancelSearchCompleted);
           SetState(State.Stopping);
+          _search.BeginCancelSearch(OnCancelSearchCompleted);
           break;
       }
     }
@@ -151,10 +152,10 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
       if (parameter != null)
       {
         SetStatusBegin(startSearchString);
-        _search.BeginSearch(parameter, OnSearchCompleted);
-        // Searching is set only after BeginSearch has been issued. OnSearchCompleted later sets
-        // Idle.
+        // Searching is set before BeginSearch, so the Idle that OnSearchCompleted sets stays even
+        // when the search ends at once.
         SetState(State.Searching);
+        _search.BeginSearch(parameter, OnSearchCompleted);
       }
     }
 

@@ -74,6 +74,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
         private void Init()
         {
             PouplateSteps();
+            buttonRunCalibration.Enabled = true;
 
             // The checkbox is shown only when the option is supported. GetParameter checks support
             // separately, so a hidden checkbox never adds a parameter.
@@ -113,8 +114,12 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
         /// </summary>
         private void PouplateSteps()
         {
-            // Clear first so repeated SetCalibration calls do not stack step controls.
+            // Clear first so repeated SetCalibration calls do not stack step controls. The removed
+            // ones are disposed.
+            var oldControls = panelCalibrationStepControls.Controls.Cast<Control>().ToArray();
             panelCalibrationStepControls.Controls.Clear();
+            foreach (var oldControl in oldControls)
+                oldControl.Dispose();
             // Controls docked to the top stack with the last one added at the top. Adding the
             // steps in reverse therefore shows the first step uppermost.
             foreach (var step in _calibration.Steps.Reverse())
@@ -219,6 +224,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
             this.buttonRunCalibration.Size = new System.Drawing.Size(105, 23);
             this.buttonRunCalibration.TabIndex = 0;
             this.buttonRunCalibration.Text = "Run Calibration";
+            this.buttonRunCalibration.Enabled = false;
             this.buttonRunCalibration.Click += new System.EventHandler(this.buttonRunCalibrationOnClick);
             // 
             // panelRunCalibration

@@ -12,6 +12,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
     /// </summary>
     public class RTXDataSourceControl : CorrectionDataSourceControl
     {
+        private readonly ISsiPositioning _positioning;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Panel panel1;
         private TextBox txtAltitude;
@@ -54,6 +55,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
                 if (dataSource == null)
                     return;
                 CorrectionDataSourceRtxViaSatellite = dataSource;
+                _positioning = positioning;
                 positioning.NewPositioningObservations += new EventHandler<PositioningObservationEventArgs>(positioning_NewPositioningObservations);
                 // The enum name is written here so the getter can parse it back with Enum.Parse.
                 this.txtPlate.Text = dataSource.TectonicPlate.ToString();              
@@ -112,9 +114,9 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
 
         private void btnGetTectonicPlates_Click(object sender, EventArgs e)
         {
-            // This getter writes the current plate text into the settings before the status
-            // message replaces that text.
-            var dataSource = CorrectionDataSource as ICorrectionDataSourceRtxViaSatelliteSettings;
+            // The settings are taken without the getter, which can't parse the status or error text
+            // of an earlier lookup in the plate box.
+            var dataSource = CorrectionDataSourceRtxViaSatellite;
             Coordinates coordinates = null;
             try
             {
@@ -181,6 +183,10 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && _positioning != null)
+            {
+                _positioning.NewPositioningObservations -= positioning_NewPositioningObservations;
             }
             base.Dispose(disposing);
         }
