@@ -35,8 +35,12 @@ namespace SampleAppCE.Tests
                     Simulator.Find<ComboBox>(page, "_comboBoxCorrectionDataSourceType").SelectedItem = CorrectionDataSourceType.RtxViaSatellite;
                     var latitude = Simulator.Find<TextBox>(page, "txtLat");
                     Simulator.WaitUntil(() => latitude.Text != string.Empty);
+                    // A latitude of 2 rad lies beyond 90°; the next lookup is asked with that error in the plate box.
+                    var position = latitude.Text;
+                    latitude.Text = "2";
                     Simulator.Click(page, "btnGetTectonicPlates");
-                    // A second lookup while the plate box still tells that the first one runs.
+                    Simulator.WaitUntil(() => Simulator.Find<TextBox>(page, "txtPlate").Text.StartsWith("GetTectonicPlate:"));
+                    latitude.Text = position;
                     Simulator.Click(page, "btnGetTectonicPlates");
                     var plates = Simulator.Find<ListView>(page, "listViewTectonicPlates");
                     Simulator.WaitUntil(() => plates.Items.Count >= 2);

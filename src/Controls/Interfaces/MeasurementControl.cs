@@ -103,7 +103,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
     private void OnTargetChanged(object sender, TargetChangedEventArgs e)
     {
       _targetControlCurrent.SetTarget(e.Target, true);
-      textBoxTarget.Text = e.Target.TargetType.ToString();
+      this.SafeInvoke(() => textBoxTarget.Text = e.Target.TargetType.ToString());
     }
 
 

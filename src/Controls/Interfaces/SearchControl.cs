@@ -74,7 +74,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
     private void OnTargetChanged(object sender, TargetChangedEventArgs e)
     {
       targetControlCurrent.SetTarget(e.Target, true);
-      textBoxTarget.Text = e.Target.TargetType.ToString();
+      this.SafeInvoke(() => textBoxTarget.Text = e.Target.TargetType.ToString());
     }
 
     private void ButtonSearchOnClick(object sender, EventArgs e)
