@@ -79,9 +79,11 @@ namespace SampleAppCE.Tests
                 {
                     Connect(form, type);
                     Assert.Equal("Connecting ...", Status(form));
-                    Simulator.WaitUntil(() => Status(form) == "Connected: " + SimulatedInstrument.Name);
-                    Assert.Equal("Disconnect", Simulator.Find<Button>(form, "buttonConnect").Text);
                     var pages = Simulator.Find<ListView>(form, "listViewInterfaces");
+                    // The sensor's thread sets the status, then the button's text, then the page list.
+                    Simulator.WaitUntil(() => pages.Items.Count > 0);
+                    Assert.Equal("Connected: " + SimulatedInstrument.Name, Status(form));
+                    Assert.Equal("Disconnect", Simulator.Find<Button>(form, "buttonConnect").Text);
                     Assert.Equal(App.Interfaces.Count(), pages.Items.Count);
 
                     Answer<FormDisconnect>(dialog =>
@@ -123,8 +125,9 @@ namespace SampleAppCE.Tests
                 Connect(form, ConnectionType.Usb);
                 Simulator.Click(form, "buttonConnect");
                 CloseMessageBox("Connect failed");
-                Simulator.WaitUntil(() => Status(form) == "Not connected");
-                Assert.Equal("Connect", Simulator.Find<Button>(form, "buttonConnect").Text);
+                // The sensor's thread sets the status, then the button's text.
+                Simulator.WaitUntil(() => Simulator.Find<Button>(form, "buttonConnect").Text == "Connect");
+                Assert.Equal("Not connected", Status(form));
             }
         }
 
