@@ -87,6 +87,8 @@ namespace SampleAppCE.Tests
                 Assert.Equal("47.3769°", latitude.Text);
                 Simulator.Click(page, "btnInitialize");
                 Simulator.WaitUntil(() => state.Text == "ReferencePositionSet");
+                // The state changes before the call's own callback reports it.
+                Simulator.WaitUntil(() => Status(page).StartsWith("Initialize RTX position ok"));
                 Simulator.Click(page, "btnComplete");
                 Simulator.WaitUntil(() => state.Text == "Initialized");
                 Simulator.WaitUntil(() => Status(page).StartsWith("Complete RTX initialization ok"));
