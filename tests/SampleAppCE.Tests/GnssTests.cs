@@ -114,17 +114,12 @@ namespace SampleAppCE.Tests
                 Assert.Equal("EXT-7", serialNumber.Text);
 
                 // A Get of the internal antenna hides Set, which would send the internal one's values as the external's.
-                using (var form = new Form())
-                {
-                    form.Controls.Add(page);
-                    form.Show();
-                    var set = Simulator.Find<Button>(page, "buttonSet");
-                    Assert.True(set.Visible);
-                    Simulator.Find<ComboBox>(page, "comboBoxAntennaTypes").SelectedItem = AntennaType.Internal;
-                    Simulator.Click(page, "buttonGet");
-                    Assert.Contains("ok", WaitForStatus(page));
-                    Assert.False(set.Visible);
-                }
+                var set = Simulator.Find<Button>(page, "buttonSet");
+                Assert.True(set.Visible);
+                Simulator.Find<ComboBox>(page, "comboBoxAntennaTypes").SelectedItem = AntennaType.Internal;
+                Simulator.Click(page, "buttonGet");
+                Assert.Contains("ok", WaitForStatus(page));
+                Assert.False(set.Visible);
             }
         }
 
