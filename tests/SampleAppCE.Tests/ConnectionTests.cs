@@ -105,7 +105,9 @@ namespace SampleAppCE.Tests
             using (var form = AppTests.StartFormMain())
             {
                 Connect(form, ConnectionType.Usb);
-                Simulator.WaitUntil(() => Status(form) == "Connected: " + SimulatedInstrument.Name);
+                // The page list is the last update the sensor's thread makes for Connected.
+                Simulator.WaitUntil(() => Simulator.Find<ListView>(form, "listViewInterfaces").Items.Count > 0);
+                Assert.Equal("Connected: " + SimulatedInstrument.Name, Status(form));
                 // The sensor reports that the link to the instrument is down.
                 typeof(FormMain).GetMethod("SensorOnConnectionStateChanged", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(form, new object[] { AppTests.SensorOf(form), new ConnectionStateChangedEventArgs(ConnectionState.LinkDown) });
