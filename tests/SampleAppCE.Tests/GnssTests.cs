@@ -35,7 +35,7 @@ namespace SampleAppCE.Tests
             using (var sensor = Simulator.ConnectedSensor())
             using (var page = Simulator.Page(InterfaceConfiguration.NmeaOutputBeta, sensor))
             {
-                var output = Simulator.Find<TextBox>(page, "textBoxNmeaOuput");
+                var output = Simulator.Find<TextBox>(page, "textBoxNmeaOutput");
                 Simulator.Find<ComboBox>(page, "comboBoxOutputRate").SelectedItem = OutputRate.Sec1;
                 Simulator.Click(page, "buttonStartNmeaOutput");
                 Assert.Contains("Start Nmea Output ok", WaitForStatus(page));

@@ -46,7 +46,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
         private ComboBox comboBoxNmeaDevicePort;
         private ComboBox comboBoxOutputRate;
         private ComboBox comboBoxType;
-        private TextBox textBoxNmeaOuput;
+        private TextBox textBoxNmeaOutput;
 
         /// <summary> 
         /// Verwendete Ressourcen bereinigen.
@@ -149,13 +149,13 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             // If adding the new output would pass MaxLength, the box is cleared first instead of
             // trimmed. With a MaxLength of 32767, holding 32700 characters and receiving 80 gives
             // 32780, so the box restarts with only those 80.
-            if (textBoxNmeaOuput.Text.Length + nmeaOutputEventArgs.Output.Length > textBoxNmeaOuput.MaxLength)
+            if (textBoxNmeaOutput.Text.Length + nmeaOutputEventArgs.Output.Length > textBoxNmeaOutput.MaxLength)
             {
-                textBoxNmeaOuput.Text = "";
+                textBoxNmeaOutput.Text = "";
             }
 
             // The newest output is put in front, so the latest sentences stay at the top.
-            textBoxNmeaOuput.Text = nmeaOutputEventArgs.Output + textBoxNmeaOuput.Text;
+            textBoxNmeaOutput.Text = nmeaOutputEventArgs.Output + textBoxNmeaOutput.Text;
         }
 
         private void InitComboBoxNmeaDevicePort(ComboBox comboBox)
@@ -323,7 +323,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             comboBoxParity = new System.Windows.Forms.ComboBox();
             labelParity = new System.Windows.Forms.Label();
             labelBaudRate = new System.Windows.Forms.Label();
-            textBoxNmeaOuput = new System.Windows.Forms.TextBox();
+            textBoxNmeaOutput = new System.Windows.Forms.TextBox();
             tabControl1.SuspendLayout();
             tabPage.SuspendLayout();
             tabPage2.SuspendLayout();
@@ -426,26 +426,26 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
             labelBaudRate.Size = new System.Drawing.Size(83, 20);
             labelBaudRate.Text = "BaudRate:";
             // 
-            // textBoxNmeaOuput
+            // textBoxNmeaOutput
             // 
-            textBoxNmeaOuput.BackColor = System.Drawing.SystemColors.Control;
-            textBoxNmeaOuput.Location = new System.Drawing.Point(3, 109);
-            textBoxNmeaOuput.Multiline = true;
-            textBoxNmeaOuput.Name = "textBoxNmeaOuput";
-            textBoxNmeaOuput.ReadOnly = true;
-            textBoxNmeaOuput.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            textBoxNmeaOuput.Size = new System.Drawing.Size(303, 39);
-            textBoxNmeaOuput.TabIndex = 1;
+            textBoxNmeaOutput.BackColor = System.Drawing.SystemColors.Control;
+            textBoxNmeaOutput.Location = new System.Drawing.Point(3, 109);
+            textBoxNmeaOutput.Multiline = true;
+            textBoxNmeaOutput.Name = "textBoxNmeaOutput";
+            textBoxNmeaOutput.ReadOnly = true;
+            textBoxNmeaOutput.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            textBoxNmeaOutput.Size = new System.Drawing.Size(303, 39);
+            textBoxNmeaOutput.TabIndex = 1;
             // 
             // NmeaOutputBetaControl
             // 
             AutoScaleDimensions = new System.Drawing.SizeF(96f, 96f);
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             Controls.Add(tabControl1);
-            Controls.Add(textBoxNmeaOuput);
+            Controls.Add(textBoxNmeaOutput);
             Name = "NmeaOutputBetaControl";
             Size = new System.Drawing.Size(306, 172);
-            Controls.SetChildIndex(textBoxNmeaOuput, 0);
+            Controls.SetChildIndex(textBoxNmeaOutput, 0);
             Controls.SetChildIndex(tabControl1, 0);
             Controls.SetChildIndex(_panelStatusBar, 0);
             tabControl1.ResumeLayout(false);

@@ -18,7 +18,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
       Searching,
       Stopping
     }
-    private const string cancleSearchString = "Cancel Search";
+    private const string cancelSearchString = "Cancel Search";
     private const string startSearchString = "Start Search";
     private readonly ISsiSearch _search;
     private readonly ISsiTargets _targets;
@@ -88,7 +88,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
           break;
 
         case State.Searching:
-          SetStatusBegin(cancleSearchString);
+          SetStatusBegin(cancelSearchString);
           SetState(State.Stopping);
           _search.BeginCancelSearch(OnCancelSearchCompleted);
           break;
@@ -180,11 +180,11 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
       try
       {
         _search.EndCancelSearch(asyncResult);
-        SetStatusSuccess(cancleSearchString);
+        SetStatusSuccess(cancelSearchString);
       }
       catch (Exception ex)
       {
-        SetStatusFail(cancleSearchString, ex);
+        SetStatusFail(cancelSearchString, ex);
       }
 
       SetState(State.Idle);

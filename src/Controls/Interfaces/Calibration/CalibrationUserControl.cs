@@ -73,7 +73,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
         /// </summary>
         private void Init()
         {
-            PouplateSteps();
+            PopulateSteps();
             buttonRunCalibration.Enabled = true;
 
             // The checkbox is shown only when the option is supported. GetParameter checks support
@@ -110,9 +110,9 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
         }
 
         /// <summary>
-        /// Pouplates the steps.
+        /// Populates the steps.
         /// </summary>
-        private void PouplateSteps()
+        private void PopulateSteps()
         {
             // Clear first so repeated SetCalibration calls do not stack step controls. The removed
             // ones are disposed.
