@@ -50,7 +50,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 
         #region Event Handlers
 
-        private void OnTurningStateChanged(object state, TurningStateChangedEventArgs e)
+        private void OnTurningStateChanged(object sender, TurningStateChangedEventArgs e)
         {
             // The joystick raises this event, so the text is updated through SafeInvoke rather
             // than set directly.
@@ -208,9 +208,9 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 
             var g = Graphics.FromImage(bmp);
             g.Clear(Color.Transparent);
-            var greenBrush = new SolidBrush(Color.Red);
-            g.FillEllipse(greenBrush, new Rectangle(0, 0, pictureBox1.Size.Width, pictureBox1.Size.Height));
-            greenBrush.Dispose();
+            var redBrush = new SolidBrush(Color.Red);
+            g.FillEllipse(redBrush, new Rectangle(0, 0, pictureBox1.Size.Width, pictureBox1.Size.Height));
+            redBrush.Dispose();
             g.Dispose();
 
             // Must follow InitializeComponent, since these come from the designer layout.

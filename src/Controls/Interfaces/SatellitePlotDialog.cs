@@ -45,7 +45,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
         public void UpdateSatellitePainting()
         {
             // The property is read once so the whole paint uses one set of satellites.
-            IEnumerable<ISatellite> LastSatellites=this.LastSatellites;
+            IEnumerable<ISatellite> satellites = LastSatellites;
 
             //Update plot panel
             if (SatellitePlotPanel == null)
@@ -77,9 +77,9 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
                 }
 
                 //Draw satellites                
-                if (LastSatellites != null)
+                if (satellites != null)
                 {
-                    foreach (ISatellite s in LastSatellites.Where(s => s.Enabled))
+                    foreach (ISatellite s in satellites.Where(s => s.Enabled))
                     {
                         // Math.Cos and Math.Sin take radians, so Azimuth and Elevation are read as
                         // radians here. Azimuth 0 points up and grows clockwise. Radius

@@ -47,7 +47,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
       textBoxTarget.Text = target.TargetType.ToString();
     }
 
-    private void OnSearchStateChanged(object state, SearchStateChangedEventArgs e)
+    private void OnSearchStateChanged(object sender, SearchStateChangedEventArgs e)
     {
       this.SafeInvoke(() =>
         {

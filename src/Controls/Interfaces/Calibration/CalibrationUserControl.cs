@@ -81,7 +81,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
             cbIgnoreWarning.Enabled = _calibration.IsSupported(CalibrationParameterType.IgnoreWarning);
             cbIgnoreWarning.Visible = cbIgnoreWarning.Enabled;
 
-            List<string> Texts = new List<string>();
+            List<string> texts = new List<string>();
             bool hasRequirements = false;
             // Only slope distance and vertical angle requirements produce text; other types are
             // skipped. With both present the label reads "Requirement:  SD: a - b | VA: c - d".
@@ -92,21 +92,21 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
                     // Limits are shown in meters with two decimals.
                     UnitsDistance uDist = new UnitsDistance(Brimeto.Ssi.Components.Core.Formats.DistanceTypes.MetricMeter, 2);
                     ICalibrationRequirementSlopeDistance req = _calibration.GetCalibrationRequirement<ICalibrationRequirementSlopeDistance>(CalibrationRequirementTypeTotalstation.SlopeDistance);
-                    Texts.Add(string.Format(" SD: {0} - {1}", uDist.Format(req.SlopeDistanceMin), uDist.Format(req.SlopeDistanceMax)));
+                    texts.Add(string.Format(" SD: {0} - {1}", uDist.Format(req.SlopeDistanceMin), uDist.Format(req.SlopeDistanceMax)));
                     hasRequirements = true;
                 }
                 if (calReq == CalibrationRequirementTypeTotalstation.VerticalAngle)
                 {
                     UnitsAngle uAngl = new UnitsAngle(AngleTypes.Decimal, 2);
                     ICalibrationRequirementVerticalAngle req = _calibration.GetCalibrationRequirement<ICalibrationRequirementVerticalAngle>(CalibrationRequirementTypeTotalstation.VerticalAngle);
-                    Texts.Add(string.Format("VA: {0} - {1}", uAngl.Format(req.VerticalAngleMin), uAngl.Format(req.VerticalAngleMax)));
+                    texts.Add(string.Format("VA: {0} - {1}", uAngl.Format(req.VerticalAngleMin), uAngl.Format(req.VerticalAngleMax)));
                     hasRequirements = true;
                 }
             }
             // The label is hidden when no recognized requirement exists, although its text is
             // still set.
             label1.Visible = hasRequirements;
-            label1.Text = "Requirement: " + String.Join(" | ", Texts.ToArray());
+            label1.Text = "Requirement: " + String.Join(" | ", texts.ToArray());
         }
 
         /// <summary>

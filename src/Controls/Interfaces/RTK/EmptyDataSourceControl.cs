@@ -43,7 +43,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
             AutoScaleDimensions = new SizeF(96F, 96F);
             AutoScaleMode = AutoScaleMode.Dpi;
             BackColor = SystemColors.Control;
-            Name = "RTXDataSourceControl";
+            Name = "EmptyDataSourceControl";
             Size = new Size(245, 183);
             ResumeLayout(false);
         }
