@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Brimeto.Ssi.Interfaces.TotalStation;
 using Brimeto.Ssi.Interfaces.Gnss.Rtk;
-using CorrectionDataInterface = Brimeto.Ssi.Interfaces.Gnss.Rtk.ISsiRtkSurvey;
 
 namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
 {
@@ -11,17 +10,17 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
-		protected CorrectionDataInterface Interface { get; set; }
+		protected ISsiRtkSurvey Interface { get; set; }
 		protected ControlStatusUpdate ControlStatusUpdate;
 
-		protected CorrectionDataSourceControl(CorrectionDataInterface _interface, ControlStatusUpdate controlStatusUpdate)
+		protected CorrectionDataSourceControl(ISsiRtkSurvey _interface, ControlStatusUpdate controlStatusUpdate)
 		{
 			InitializeComponent();
 			Interface = _interface;
 			ControlStatusUpdate += controlStatusUpdate;
 		}
 
-		protected CorrectionDataSourceControl(CorrectionDataInterface _interface)
+		protected CorrectionDataSourceControl(ISsiRtkSurvey _interface)
 		{
 			InitializeComponent();
 			Interface = _interface;
