@@ -30,7 +30,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Connection
             DeviceManager deviceManager = new DeviceManager();
             // The handler is attached before discovery starts, so no device report is missed.
             deviceManager.DeviceDiscovered += DeviceManagerDeviceDiscovered;
-            ((IDeviceProvider)deviceManager.GetDeviceProvider<IBluetoothDevice>(LinkType.BluetoothPaired)).StartDiscovery(OnDiscoveryCompleted);
+            deviceManager.GetDeviceProvider<IBluetoothDevice>(LinkType.BluetoothPaired).StartDiscovery(OnDiscoveryCompleted);
         }
 
         /// <summary>

@@ -32,9 +32,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
 
         private void DrawBackground(System.Drawing.Graphics g, System.Drawing.Rectangle bounds, int rowNum, System.Drawing.Brush backBrush)
         {
-            System.Drawing.Brush back_Brush = backBrush;
-
-            g.FillRectangle(back_Brush, bounds);
+            g.FillRectangle(backBrush, bounds);
 
         }
 

@@ -72,7 +72,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
                     // Ring offset from the edge is (1 - cos(elevation°)) * dim / 2, so ring radius
                     // is cos(elevation) * dim / 2. For dim 200 at 60°: cos is 0.5, the offset is
                     // 50 and the diameter is 100. At 90° it shrinks to a point at the centre.
-                    int o1 = (int)((1.0 - Math.Cos(((double)elevation / 180.0) * Math.PI)) * (double)dim / 2.0);
+                    int o1 = (int)((1.0 - Math.Cos((elevation / 180.0) * Math.PI)) * dim / 2.0);
                     g.DrawEllipse(penBlack, o1, o1, dim - 2 * o1, dim - 2 * o1);
                 }
 
@@ -85,8 +85,8 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces
                         // radians here. Azimuth 0 points up and grows clockwise. Radius
                         // cos(elevation) * dim / 2 puts the horizon at the rim and the zenith at
                         // the centre.
-                        int y = o.Y - (int)(Math.Cos(s.Azimuth) * Math.Cos(s.Elevation) * (double)dim / 2.0);
-                        int x = o.X + (int)(Math.Sin(s.Azimuth) * Math.Cos(s.Elevation) * (double)dim / 2.0);
+                        int y = o.Y - (int)(Math.Cos(s.Azimuth) * Math.Cos(s.Elevation) * dim / 2.0);
+                        int x = o.X + (int)(Math.Sin(s.Azimuth) * Math.Cos(s.Elevation) * dim / 2.0);
                         g.DrawLine(penBlack, x - 2, y, x + 2, y);
                         g.DrawLine(penBlack, x, y - 2, x, y + 2);
                         g.DrawString(s.SatelliteTypeChar.ToString(CultureInfo.CurrentCulture) + s.Number.ToString(CultureInfo.CurrentCulture), this.Font, Brushes.Black, x + 1, y + 1);

@@ -90,7 +90,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.Calibration
                 if (calReq == CalibrationRequirementTypeTotalstation.SlopeDistance)
                 {
                     // Limits are shown in meters with two decimals.
-                    UnitsDistance uDist = new UnitsDistance(Brimeto.Ssi.Components.Core.Formats.DistanceTypes.MetricMeter, 2);
+                    UnitsDistance uDist = new UnitsDistance(DistanceTypes.MetricMeter, 2);
                     ICalibrationRequirementSlopeDistance req = _calibration.GetCalibrationRequirement<ICalibrationRequirementSlopeDistance>(CalibrationRequirementTypeTotalstation.SlopeDistance);
                     texts.Add(string.Format(" SD: {0} - {1}", uDist.Format(req.SlopeDistanceMin), uDist.Format(req.SlopeDistanceMax)));
                     hasRequirements = true;

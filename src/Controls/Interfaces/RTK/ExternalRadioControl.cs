@@ -11,7 +11,6 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
     /// </summary>
     public class ExternalRadioControl : LinkParameterControl
     {
-        private readonly ISsiRtkSurvey _interface;
         private static readonly int[] BaudRates = { 9600, 19200, 38400, 57600, 115200 };
         private static readonly int[] DataBits = { 4, 5, 6, 7, 8 };
         private static readonly int[] StopBits = { 1, 2 };
@@ -32,8 +31,6 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
             : base(Interface)
         {
             InitializeComponent();
-
-            _interface = Interface;
 
             //Parity
             cmbParity.Items.Add(Parity.NoParity);

@@ -68,7 +68,7 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
                 Settings.DialInNumber = this.txtDialNum.Text;
                 Settings.DialCommand = this.txtDialCmd.Text;
                 Settings.DialInitCommand = this.txtInitCmd.Text;
-                Settings.HangUpCommand = this.txtHangupCmd.Text; ;
+                Settings.HangUpCommand = this.txtHangupCmd.Text;
                 return Settings;
             }
         }

@@ -51,14 +51,11 @@ namespace Brimeto.Ssi.Samples.SampleAppCE.Controls.Interfaces.RTK
             // that property.
             if (Settings != null)
             {
-                var dataSource = Settings;
-                if (dataSource == null)
-                    return;
-                CorrectionDataSourceRtxViaSatellite = dataSource;
+                CorrectionDataSourceRtxViaSatellite = Settings;
                 _positioning = positioning;
                 positioning.NewPositioningObservations += new EventHandler<PositioningObservationEventArgs>(positioning_NewPositioningObservations);
                 // The enum name is written here so the getter can parse it back with Enum.Parse.
-                this.txtPlate.Text = dataSource.TectonicPlate.ToString();              
+                this.txtPlate.Text = Settings.TectonicPlate.ToString();              
             }
         }
 
